@@ -103,6 +103,44 @@ namespace IPSwitch.Tests
         }
 
         [Fact]
+        public void ExportWritesTheNetshDumpIntoConfigAndListsIt()
+        {
+            StubMachine.Reset();
+            using (var form = Start())
+            {
+                Field<TextBox>(form, "txt_FileName").Text = "exported";
+                var shown = Run(() => Field<Button>(form, "btn_expCurConfig").PerformClick());
+                Assert.Equal(new[] { "配置成功导出为:exported" }, shown);
+                Assert.Equal(new[] { "exported" }, Listed(form));
+                string saved = File.ReadAllText(Path.Combine(ConfigDir, "exported"));
+                Assert.Contains("set address name=\"本地连接\" source=static addr=192.168.1.20", saved);
+                Assert.Equal(StubMachine.Netsh("interface dump"), saved);
+            }
+        }
+
+        [Fact]
+        public void ImportRestoresTheSavedSettingsAfterTheyChanged()
+        {
+            StubMachine.Reset();
+            string saved = StubMachine.Netsh("interface dump");
+            string changed = Path.Combine(Path.GetTempPath(), "changed.txt");
+            File.WriteAllText(changed, saved.Replace("192.168.1.20", "10.1.2.3").Replace("source=dhcp\n", "source=static addr=10.9.9.9 mask=255.0.0.0\n"));
+            StubMachine.Netsh("-f \"" + changed + "\"");
+            Assert.NotEqual(saved, StubMachine.Netsh("interface dump"));
+
+            using (var form = Start("home"))
+            {
+                File.WriteAllText(Path.Combine(ConfigDir, "home"), saved);
+                var shown = Run(() => Field<Button>(form, "btn_impCurConfig").PerformClick());
+                Assert.Equal(new[] { "导入home成功" }, shown);
+                // The batch file runs without the tool waiting for it.
+                for (int i = 0; i < 100 && StubMachine.Netsh("interface dump") != saved; i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(saved, StubMachine.Netsh("interface dump"));
+            }
+        }
+
+        [Fact]
         public void QuitFromMenuAndTrayMenuEndsTheProgram()
         {
             foreach (string item in new[] { "mi_0_Quit", "cms_Quit" })
