@@ -172,6 +172,7 @@ namespace Dalledor.Software.IPSwitch
                 entity.Gateway = con.Get("Gateway");
                 entity.DNS1 = con.Get("DNS1");
                 entity.DNS2 = con.Get("DNS2");
+                entity.MACAddress = con.Get("MACAddress");
                 // State is stored as the enum's integer value.
                 entity.State = (IPSwitchStates)con.GetInt("State");
                 list.Add(entity);
@@ -203,6 +204,7 @@ namespace Dalledor.Software.IPSwitch
             cf.Set("Gateway", ip.Gateway);
             cf.Set("DNS1", ip.DNS1);
             cf.Set("DNS2", ip.DNS2);
+            cf.Set("MACAddress", ip.MACAddress ?? string.Empty);
             cf.Set("State", Convert.ToInt32(ip.State));
             Save();
         }
@@ -227,6 +229,7 @@ namespace Dalledor.Software.IPSwitch
             cf.Set("Gateway", ip.Gateway);
             cf.Set("DNS1", ip.DNS1);
             cf.Set("DNS2", ip.DNS2);
+            cf.Set("MACAddress", ip.MACAddress ?? string.Empty);
             cf.Set("State", Convert.ToInt32(ip.State));
             Save();
         }
