@@ -23,10 +23,41 @@ namespace IPSwitch.Tests
             string bin = Path.Combine(dir, "stubs", "bin");
             if (!Environment.GetEnvironmentVariable("PATH").StartsWith(bin))
                 Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
-            if (Registry.LocalMachine.OpenSubKey(Interfaces) != null)
-                Registry.LocalMachine.DeleteSubKeyTree(Interfaces);
-            new ManagementClass("Win32_NetworkAdapterConfiguration").GetInstances();
+            if (_firstStart == null)
+            {
+                if (Registry.LocalMachine.OpenSubKey(Interfaces) != null)
+                    Registry.LocalMachine.DeleteSubKeyTree(Interfaces);
+                new ManagementClass("Win32_NetworkAdapterConfiguration").GetInstances();
+                _firstStart = Path.GetTempFileName();
+                File.WriteAllText(_firstStart, Netsh("interface dump"));
+                _firstValues = Values();
+            }
+            // Later resets keep the keys, so that what watches them here keeps working; this
+            // process sees netsh's change once its copy of the keys is reloaded.
+            Netsh("-f \"" + _firstStart + "\"");
+            for (int i = 0; i < 250 && Values() != _firstValues; i++)
+                System.Threading.Thread.Sleep(20);
         }
+
+        static string Values()
+        {
+            var text = new StringBuilder();
+            RegistryKey interfaces = Registry.LocalMachine.OpenSubKey(Interfaces);
+            foreach (string name in interfaces.GetSubKeyNames())
+            {
+                RegistryKey key = interfaces.OpenSubKey(name);
+                foreach (string value in key.GetValueNames())
+                {
+                    object v = key.GetValue(value);
+                    text.Append(name).Append(value).Append(v is string[] ? string.Join(",", (string[])v) : v).Append(';');
+                }
+            }
+            return text.ToString();
+        }
+
+        static string _firstValues;
+
+        static string _firstStart;
 
         /// <summary>Runs the netsh stand-in and returns what it prints.</summary>
         public static string Netsh(string arguments)
