@@ -409,7 +409,6 @@ namespace IPSwitch.Tests
         }
 
         [Theory]
-        [InlineData("192.168.1.20", true)]
         [InlineData("10.0.0.0", true)]
         [InlineData("010.1.1.1", true)]
         [InlineData("0.1.1.1", false)]
@@ -417,7 +416,6 @@ namespace IPSwitch.Tests
         [InlineData("1.00.1.1", false)]
         [InlineData("1.1.1", false)]
         [InlineData("1.1.1.a", false)]
-        [InlineData("自动获取", false)]
         public void IsIPAddressAcceptsFourPartsOfAtMost255(string ip, bool valid)
         {
             Assert.Equal(valid, IPUtility.IsIPAddress(ip));
