@@ -18,8 +18,8 @@ static void slashes(char *s)
             *s = '/';
 }
 
-/* Appends the batch file's lines to script, translated; returns the script's new length. */
-static size_t translate_batch(FILE *f, const char *params, char *script, size_t max)
+/* Writes the batch file's lines into script, translated. */
+static void translate_batch(FILE *f, const char *params, char *script, size_t max)
 {
     char line[4096];
     size_t len = 0;
@@ -42,7 +42,6 @@ static size_t translate_batch(FILE *f, const char *params, char *script, size_t 
             script[len++] = '\n';
     }
     script[len < max ? len : max - 1] = 0;
-    return len;
 }
 
 void *ShellExecute(void *hwnd, const char *operation, const char *file, const char *parameters,

@@ -34,9 +34,15 @@ namespace IPSwitch.Tests
             File.Delete("ipSwitch.ini");
             if (ini != null)
                 File.WriteAllText("ipSwitch.ini", ini);
+            Restart();
+            Registry.CurrentUser.OpenSubKey(RunKey, true).DeleteValue("IPSwitch", false);
+        }
+
+        /// <summary>As a new start of the program: its singletons are made again from the files.</summary>
+        static void Restart()
+        {
             SetStatic(typeof(ConfigWriter), "_instance", null);
             SetStatic(typeof(IPUtility), "_instance", null);
-            Registry.CurrentUser.OpenSubKey(RunKey, true).DeleteValue("IPSwitch", false);
         }
 
         static MainForm Start(Action<Form> onDialog = null)
@@ -191,8 +197,7 @@ namespace IPSwitch.Tests
             {
                 Assert.Empty(Items(form));
             }
-            SetStatic(typeof(ConfigWriter), "_instance", null);
-            SetStatic(typeof(IPUtility), "_instance", null);
+            Restart();
             var asked = new List<Form>();
             using (MainForm form = Start(f => asked.Add(f)))
                 Assert.Empty(asked);
@@ -287,8 +292,7 @@ namespace IPSwitch.Tests
                 Assert.Equal(1, Live("EnableDHCP"));
                 Assert.Equal("", Live("NameServer"));
             }
-            SetStatic(typeof(ConfigWriter), "_instance", null);
-            SetStatic(typeof(IPUtility), "_instance", null);
+            Restart();
             using (MainForm form = Start())
             {
                 IPListViewItem dhcp = Items(form).Single(i => i.Checked);
@@ -434,7 +438,7 @@ namespace IPSwitch.Tests
             network.IPList.Add(new IPEntity { Title = "home", IP = "10.0.0.5", MACAddress = Mac1 });
             network.Save();
 
-            SetStatic(typeof(ConfigWriter), "_instance", null);
+            Restart();
             var again = new Network();
             again.Load();
             Assert.Equal(1, again.UseCount);

@@ -31,6 +31,7 @@ namespace IPSwitch.Tests
                 _firstStart = Path.GetTempFileName();
                 File.WriteAllText(_firstStart, Netsh("interface dump"));
                 _firstValues = Values();
+                return;
             }
             // Later resets keep the keys, so that what watches them here keeps working; this
             // process sees netsh's change once its copy of the keys is reloaded.
