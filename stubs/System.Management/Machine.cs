@@ -34,18 +34,21 @@ namespace System.Management
                     continue;
                 string[] f = line.Split(new[] { ' ' }, 7, StringSplitOptions.RemoveEmptyEntries);
                 var a = new Adapter { Guid = f[0], Mac = f[1], FriendlyName = f[6] };
-                a.Key = Registry.LocalMachine.OpenSubKey(Interfaces + @"\" + a.Guid, true);
-                if (a.Key == null)
+                lock (Lock)
                 {
-                    a.Key = Registry.LocalMachine.CreateSubKey(Interfaces + @"\" + a.Guid);
-                    bool dhcp = f[2] == "dhcp";
-                    a.Key.SetValue("EnableDHCP", dhcp ? 1 : 0, RegistryValueKind.DWord);
-                    a.Key.SetValue("IPAddress", dhcp ? new string[0] : new[] { f[2] }, RegistryValueKind.MultiString);
-                    a.Key.SetValue("SubnetMask", dhcp ? new string[0] : new[] { f[3] }, RegistryValueKind.MultiString);
-                    a.Key.SetValue("DefaultGateway", f[4] == "-" ? new string[0] : new[] { f[4] }, RegistryValueKind.MultiString);
-                    a.Key.SetValue("NameServer", f[5] == "-" ? "" : f[5]);
+                    a.Key = Registry.LocalMachine.OpenSubKey(Interfaces + @"\" + a.Guid, true);
+                    if (a.Key == null)
+                    {
+                        a.Key = Registry.LocalMachine.CreateSubKey(Interfaces + @"\" + a.Guid);
+                        bool dhcp = f[2] == "dhcp";
+                        a.Key.SetValue("EnableDHCP", dhcp ? 1 : 0, RegistryValueKind.DWord);
+                        a.Key.SetValue("IPAddress", dhcp ? new string[0] : new[] { f[2] }, RegistryValueKind.MultiString);
+                        a.Key.SetValue("SubnetMask", dhcp ? new string[0] : new[] { f[3] }, RegistryValueKind.MultiString);
+                        a.Key.SetValue("DefaultGateway", f[4] == "-" ? new string[0] : new[] { f[4] }, RegistryValueKind.MultiString);
+                        a.Key.SetValue("NameServer", f[5] == "-" ? "" : f[5]);
+                    }
+                    a.Key.Flush();
                 }
-                a.Key.Flush();
                 list.Add(a);
             }
             WatchRegistry();
@@ -54,31 +57,53 @@ namespace System.Management
 
         static FileSystemWatcher _watcher;
 
+        const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance;
+
+        static readonly Type KeyHandler = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
+
+        /// <summary>
+        /// The lock under which Mono saves a key. Held while this process writes an interface
+        /// key, so that a reload never falls between a write and its save.
+        /// </summary>
+        public static object Lock
+        {
+            get { return KeyHandler ?? typeof(Machine); }
+        }
+
         /// <summary>
         /// Mono keeps a registry key's values in memory once read, so what another process (netsh)
         /// saves would stay unseen here. As Windows shows every process the same registry, this
         /// reloads an interface key's values when its file changes and nothing here is unsaved.
+        /// The file is read into a key of its own, whose values then take the place of the old
+        /// ones at once: a reader never sees them half loaded, and a file still being written
+        /// is left for the event that its end brings.
         /// </summary>
         static void WatchRegistry()
         {
-            Type handler = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
-            if (_watcher != null || handler == null)
+            if (_watcher != null || KeyHandler == null)
                 return;
-            const BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance;
-            string store = (string)handler.GetProperty("MachineStore", all).GetValue(null, null);
-            var handlers = (Hashtable)handler.GetField("dir_to_handler", all).GetValue(null);
+            string store = (string)KeyHandler.GetProperty("MachineStore", All).GetValue(null, null);
+            var handlers = (Hashtable)KeyHandler.GetField("dir_to_handler", All).GetValue(null);
+            FieldInfo values = KeyHandler.GetField("values", All);
             string dir = Path.Combine(store, "LocalMachine/system/currentcontrolset/services/tcpip/parameters/interfaces");
             Directory.CreateDirectory(dir);
             _watcher = new FileSystemWatcher(dir, "values.xml") { IncludeSubdirectories = true };
             FileSystemEventHandler reload = delegate(object sender, FileSystemEventArgs e)
             {
-                lock (handler)
+                lock (Lock)
                 {
                     object key = handlers[Path.GetDirectoryName(e.FullPath)];
-                    if (key == null || (bool)handler.GetField("dirty", all).GetValue(key))
+                    if (key == null || (bool)KeyHandler.GetField("dirty", All).GetValue(key))
                         return;
-                    try { handler.GetMethod("Load", all).Invoke(key, null); }
-                    catch (TargetInvocationException) { }
+                    try
+                    {
+                        if (!File.ReadAllText(e.FullPath).TrimEnd().EndsWith("</values>"))
+                            return;
+                        object read = Activator.CreateInstance(KeyHandler, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { null, Path.GetDirectoryName(e.FullPath) }, null);
+                        if (((Hashtable)values.GetValue(read)).Count > 0)
+                            values.SetValue(key, values.GetValue(read));
+                    }
+                    catch (IOException) { }
                 }
             };
             _watcher.Changed += reload;

@@ -53,31 +53,34 @@ namespace System.Management
         /// <summary>EnableStatic, SetGateways, SetDNSServerSearchOrder and EnableDHCP; returns ReturnValue 0.</summary>
         public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options)
         {
-            switch (methodName)
+            lock (Machine.Lock)
             {
-                case "EnableStatic":
-                    _key.SetValue("EnableDHCP", 0, RegistryValueKind.DWord);
-                    _key.SetValue("IPAddress", inParameters["IPAddress"], RegistryValueKind.MultiString);
-                    _key.SetValue("SubnetMask", inParameters["SubnetMask"], RegistryValueKind.MultiString);
-                    break;
-                case "SetGateways":
-                    _key.SetValue("DefaultGateway", inParameters["DefaultIPGateway"], RegistryValueKind.MultiString);
-                    break;
-                case "SetDNSServerSearchOrder":
-                    var servers = new List<string>((string[])inParameters["DNSServerSearchOrder"]);
-                    servers.RemoveAll(string.IsNullOrEmpty);
-                    _key.SetValue("NameServer", string.Join(",", servers.ToArray()));
-                    break;
-                case "EnableDHCP":
-                    _key.SetValue("EnableDHCP", 1, RegistryValueKind.DWord);
-                    _key.SetValue("IPAddress", new string[0], RegistryValueKind.MultiString);
-                    _key.SetValue("SubnetMask", new string[0], RegistryValueKind.MultiString);
-                    _key.SetValue("DefaultGateway", new string[0], RegistryValueKind.MultiString);
-                    break;
-                default:
-                    throw new NotSupportedException("Invalid method " + methodName);
+                switch (methodName)
+                {
+                    case "EnableStatic":
+                        _key.SetValue("EnableDHCP", 0, RegistryValueKind.DWord);
+                        _key.SetValue("IPAddress", inParameters["IPAddress"], RegistryValueKind.MultiString);
+                        _key.SetValue("SubnetMask", inParameters["SubnetMask"], RegistryValueKind.MultiString);
+                        break;
+                    case "SetGateways":
+                        _key.SetValue("DefaultGateway", inParameters["DefaultIPGateway"], RegistryValueKind.MultiString);
+                        break;
+                    case "SetDNSServerSearchOrder":
+                        var servers = new List<string>((string[])inParameters["DNSServerSearchOrder"]);
+                        servers.RemoveAll(string.IsNullOrEmpty);
+                        _key.SetValue("NameServer", string.Join(",", servers.ToArray()));
+                        break;
+                    case "EnableDHCP":
+                        _key.SetValue("EnableDHCP", 1, RegistryValueKind.DWord);
+                        _key.SetValue("IPAddress", new string[0], RegistryValueKind.MultiString);
+                        _key.SetValue("SubnetMask", new string[0], RegistryValueKind.MultiString);
+                        _key.SetValue("DefaultGateway", new string[0], RegistryValueKind.MultiString);
+                        break;
+                    default:
+                        throw new NotSupportedException("Invalid method " + methodName);
+                }
+                _key.Flush();
             }
-            _key.Flush();
             Read();
             var result = new ManagementBaseObject();
             result["ReturnValue"] = 0u;

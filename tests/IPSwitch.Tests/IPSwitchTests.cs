@@ -41,6 +41,11 @@ namespace IPSwitch.Tests
         /// <summary>As a new start of the program: its singletons are made again from the files.</summary>
         static void Restart()
         {
+            // The program ends with its window; here the tests go on, so the 10 s check of the
+            // windows made so far must end with them.
+            Delegate shown = Field<Delegate>(IPUtility.Instance, "_MsgHandler");
+            foreach (Delegate handler in shown == null ? new Delegate[0] : shown.GetInvocationList())
+                Field<System.Windows.Forms.Timer>(handler.Target, "_timer").Stop();
             SetStatic(typeof(ConfigWriter), "_instance", null);
             SetStatic(typeof(IPUtility), "_instance", null);
         }
