@@ -104,6 +104,7 @@ namespace System.Management
                             values.SetValue(key, values.GetValue(read));
                     }
                     catch (IOException) { }
+                    catch (TargetInvocationException) { }
                 }
             };
             _watcher.Changed += reload;
