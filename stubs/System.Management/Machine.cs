@@ -84,7 +84,7 @@ namespace System.Management
                 return;
             string store = (string)KeyHandler.GetProperty("MachineStore", All).GetValue(null, null);
             var handlers = (Hashtable)KeyHandler.GetField("dir_to_handler", All).GetValue(null);
-            FieldInfo values = KeyHandler.GetField("values", All);
+            FieldInfo values = KeyHandler.GetField("values", All), dirty = KeyHandler.GetField("dirty", All);
             string dir = Path.Combine(store, "LocalMachine/system/currentcontrolset/services/tcpip/parameters/interfaces");
             Directory.CreateDirectory(dir);
             _watcher = new FileSystemWatcher(dir, "values.xml") { IncludeSubdirectories = true };
@@ -93,7 +93,7 @@ namespace System.Management
                 lock (Lock)
                 {
                     object key = handlers[Path.GetDirectoryName(e.FullPath)];
-                    if (key == null || (bool)KeyHandler.GetField("dirty", All).GetValue(key))
+                    if (key == null || (bool)dirty.GetValue(key))
                         return;
                     try
                     {
