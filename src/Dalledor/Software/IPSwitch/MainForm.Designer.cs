@@ -83,7 +83,7 @@ namespace Dalledor.Software.IPSwitch
             this.btnChange.Enabled = false;
             this.btnChange.Location = new System.Drawing.Point(251, 9);
             this.btnChange.Name = "btnChange";
-            this.btnChange.Size = new System.Drawing.Size(63, 21);
+            this.btnChange.Size = new System.Drawing.Size(63, 23);
             this.btnChange.TabIndex = 2;
             this.btnChange.Text = "转换(&W)";
             this.btnChange.Click += new System.EventHandler(this.btnChange_Click);
@@ -92,7 +92,7 @@ namespace Dalledor.Software.IPSwitch
             // 
             this.btnDel.Location = new System.Drawing.Point(252, 62);
             this.btnDel.Name = "btnDel";
-            this.btnDel.Size = new System.Drawing.Size(63, 22);
+            this.btnDel.Size = new System.Drawing.Size(63, 23);
             this.btnDel.TabIndex = 3;
             this.btnDel.Text = "删除(&D)";
             this.btnDel.Click += new System.EventHandler(this.btnDel_Click);
@@ -264,7 +264,7 @@ namespace Dalledor.Software.IPSwitch
             // 
             this.btnUpdate.Location = new System.Drawing.Point(252, 35);
             this.btnUpdate.Name = "btnUpdate";
-            this.btnUpdate.Size = new System.Drawing.Size(63, 22);
+            this.btnUpdate.Size = new System.Drawing.Size(63, 23);
             this.btnUpdate.TabIndex = 6;
             this.btnUpdate.Text = "修改(&E)";
             this.btnUpdate.UseVisualStyleBackColor = true;

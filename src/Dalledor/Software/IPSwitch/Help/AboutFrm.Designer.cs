@@ -38,7 +38,7 @@ namespace Dalledor.Software.IPSwitch.Help
             this.lblName.Font = new System.Drawing.Font("SimSun", 10.5F, System.Drawing.FontStyle.Bold);
             this.lblName.Location = new System.Drawing.Point(12, 15);
             this.lblName.Name = "lblName";
-            this.lblName.Size = new System.Drawing.Size(250, 16);
+            this.lblName.Size = new System.Drawing.Size(250, 24);
             this.lblName.TabIndex = 0;
             // 
             // lblText
