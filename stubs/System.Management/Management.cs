@@ -2,6 +2,7 @@
 // machine (Machine.cs), read from and written to its Tcpip interface key in the registry.
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Microsoft.Win32;
 
 namespace System.Management
@@ -50,25 +51,43 @@ namespace System.Management
             return new ManagementBaseObject();
         }
 
-        /// <summary>EnableStatic, SetGateways, SetDNSServerSearchOrder and EnableDHCP; returns ReturnValue 0.</summary>
+        /// <summary>
+        /// EnableStatic, SetGateways, SetDNSServerSearchOrder and EnableDHCP. ReturnValue is 0 when
+        /// done; a value Windows refuses changes nothing and answers as Windows does: 70 for an
+        /// invalid IP address (an empty DNS server among them), 66 for an invalid subnet mask, 71
+        /// for an invalid gateway.
+        /// </summary>
         public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options)
         {
+            uint code = 0;
             lock (Machine.Lock)
             {
                 switch (methodName)
                 {
                     case "EnableStatic":
-                        _key.SetValue("EnableDHCP", 0, RegistryValueKind.DWord);
-                        _key.SetValue("IPAddress", inParameters["IPAddress"], RegistryValueKind.MultiString);
-                        _key.SetValue("SubnetMask", inParameters["SubnetMask"], RegistryValueKind.MultiString);
+                        if (!Array.TrueForAll((string[])inParameters["IPAddress"], IsAddress))
+                            code = 70;
+                        else if (!Array.TrueForAll((string[])inParameters["SubnetMask"], IsMask))
+                            code = 66;
+                        else
+                        {
+                            _key.SetValue("EnableDHCP", 0, RegistryValueKind.DWord);
+                            _key.SetValue("IPAddress", inParameters["IPAddress"], RegistryValueKind.MultiString);
+                            _key.SetValue("SubnetMask", inParameters["SubnetMask"], RegistryValueKind.MultiString);
+                        }
                         break;
                     case "SetGateways":
-                        _key.SetValue("DefaultGateway", inParameters["DefaultIPGateway"], RegistryValueKind.MultiString);
+                        if (!Array.TrueForAll((string[])inParameters["DefaultIPGateway"], g => g == "" || IsAddress(g)))
+                            code = 71;
+                        else
+                            _key.SetValue("DefaultGateway", inParameters["DefaultIPGateway"], RegistryValueKind.MultiString);
                         break;
                     case "SetDNSServerSearchOrder":
-                        var servers = new List<string>((string[])inParameters["DNSServerSearchOrder"]);
-                        servers.RemoveAll(string.IsNullOrEmpty);
-                        _key.SetValue("NameServer", string.Join(",", servers.ToArray()));
+                        string[] servers = (string[])inParameters["DNSServerSearchOrder"];
+                        if (!Array.TrueForAll(servers, IsAddress))
+                            code = 70;
+                        else
+                            _key.SetValue("NameServer", string.Join(",", servers));
                         break;
                     case "EnableDHCP":
                         _key.SetValue("EnableDHCP", 1, RegistryValueKind.DWord);
@@ -83,8 +102,27 @@ namespace System.Management
             }
             Read();
             var result = new ManagementBaseObject();
-            result["ReturnValue"] = 0u;
+            result["ReturnValue"] = code;
             return result;
+        }
+
+        /// <summary>Four dot-separated numbers of 0 to 255.</summary>
+        static bool IsAddress(string text)
+        {
+            byte part;
+            string[] parts = (text ?? "").Split('.');
+            return parts.Length == 4 && Array.TrueForAll(parts, p => byte.TryParse(p, NumberStyles.None, CultureInfo.InvariantCulture, out part));
+        }
+
+        /// <summary>An address whose bits are ones followed by zeros.</summary>
+        static bool IsMask(string text)
+        {
+            if (!IsAddress(text))
+                return false;
+            uint mask = 0;
+            foreach (string p in text.Split('.'))
+                mask = mask << 8 | byte.Parse(p);
+            return ((~mask + 1) & ~mask) == 0;
         }
     }
 

@@ -115,6 +115,11 @@ namespace IPSwitch.Tests
                 string saved = File.ReadAllText(Path.Combine(ConfigDir, "exported"));
                 Assert.Contains("set address name=\"本地连接\" source=static addr=192.168.1.20", saved);
                 Assert.Equal(StubMachine.Netsh("interface dump"), saved);
+
+                // A batch file that cannot be started (2: not found) is a failure.
+                File.Delete(Path.Combine(Application.StartupPath, "Command", "exp.bat"));
+                Field<TextBox>(form, "txt_FileName").Text = "again";
+                Assert.Equal(new[] { "导出失败！错误代码：2" }, Run(() => Field<Button>(form, "btn_expCurConfig").PerformClick()));
             }
         }
 
@@ -137,6 +142,9 @@ namespace IPSwitch.Tests
                 for (int i = 0; i < 100 && StubMachine.Netsh("interface dump") != saved; i++)
                     System.Threading.Thread.Sleep(100);
                 Assert.Equal(saved, StubMachine.Netsh("interface dump"));
+
+                File.Delete(Path.Combine(Application.StartupPath, "Command", "imp.bat"));
+                Assert.Equal(new[] { "导入失败！错误代码：2" }, Run(() => Field<Button>(form, "btn_impCurConfig").PerformClick()));
             }
         }
 

@@ -275,7 +275,8 @@ namespace IPSwitch.Tests
         [Fact]
         public void SwitchWritesTheAdapterAndMarksTheProfileCurrentAfterRestart()
         {
-            Fresh(Profile("home", "192.168.1.20", Mac1, 2) + Profile("office", "10.0.0.5", Mac1) + "[dhcp]\nIP = 自动获取\nDNS1 = 自动获取\nMACAddress = " + Mac1 + "\nState = 4\n");
+            Fresh(Profile("home", "192.168.1.20", Mac1, 2) + Profile("office", "10.0.0.5", Mac1) + "[dhcp]\nIP = 自动获取\nDNS1 = 自动获取\nMACAddress = " + Mac1 + "\nState = 4\n"
+                + Profile("typo", "10.0.0.6", Mac1).Replace("255.255.255.0", "255.0.255.0"));
             using (MainForm form = Start())
             {
                 Select(form, "office");
@@ -296,6 +297,14 @@ namespace IPSwitch.Tests
                 Assert.True(WaitFor(() => Items(form).Any(i => i.Text == "dhcp" && i.Checked)));
                 Assert.Equal(1, Live("EnableDHCP"));
                 Assert.Equal("", Live("NameServer"));
+
+                // Windows refuses the mask: the failure is told, nothing becomes current, and the
+                // list can be used again.
+                Select(form, "typo");
+                Field<Button>(form, "btnChange").PerformClick();
+                Assert.True(WaitFor(() => status.Text == "转换失败:错误66" && Field<ListView>(form, "listIP").Enabled));
+                Assert.Equal("dhcp", Items(form).Single(i => i.Checked).Text);
+                Assert.Equal(1, Live("EnableDHCP"));
             }
             Restart();
             using (MainForm form = Start())

@@ -157,11 +157,11 @@ namespace dravafen.IPswitch
                 else
                 {
                     // ShellExecute returns an HINSTANCE, not a process handle; values of 32 or
-                    // below are error codes, so the "> 0" test below also counts those as success.
+                    // below are error codes.
                     IntPtr hWndB = ShellExecute(IntPtr.Zero, "open", File_Command_Exp, "\"" + Path_Config + @"\" + fileName + "\"", "", ShowCommands.SW_HIDE);
                     int appFlag = hWndB.ToInt32();
                     message += appFlag;
-                    if (appFlag > 0)
+                    if (appFlag > 32)
                     {
                         message = "配置成功导出为:" + fileName;
                         // ShellExecute returns without waiting for the batch file, so this fixed
@@ -200,9 +200,9 @@ namespace dravafen.IPswitch
                     IntPtr hWndB = ShellExecute(IntPtr.Zero, "open", File_Command_Imp, "\"" + Path_Config + @"\" + fileName + "\"", "", ShowCommands.SW_HIDE);
                     int appFlag = hWndB.ToInt32();
                     message += appFlag;
-                    // The message reports success once the batch file is launched; the outcome of
-                    // netsh itself is never checked.
-                    if (appFlag > 0)
+                    // The message reports success once the batch file is launched (a value above 32);
+                    // the outcome of netsh itself is never checked.
+                    if (appFlag > 32)
                     {
                         message = "导入" + fileName + "成功";
                     }

@@ -242,15 +242,15 @@ namespace Dalledor.Software.IPSwitch
         /// <param name="ipTitle"></param>
         public void DeleteIP(string ipTitle)
         {
-            // Any failure, including an unknown title, is swallowed and nothing is saved.
+            // A failure to remove, such as an unknown title, is swallowed; a failure to save is not.
             try
             {
                 config.Configs.Remove(config.Configs[ipTitle]);
-                Save();
             }
             catch
             {
             }
+            Save();
         }
         #endregion
 
@@ -427,65 +427,78 @@ namespace Dalledor.Software.IPSwitch
         /// </summary>
         private void SetNetworkAdapter(object o)
         {
-            SendMessage("正在转换IP...");
-            IPEntity ip = (IPEntity)o;
-            ManagementBaseObject methodParamater = null;
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection moc = mc.GetInstances();
-            foreach (ManagementObject mo in moc)
+            try
             {
-                // Only the first IP-enabled adapter is changed; the break below ends the loop.
-                if ((bool)mo["IPEnabled"])
+                SendMessage("正在转换IP...");
+                IPEntity ip = (IPEntity)o;
+                ManagementBaseObject methodParamater = null;
+                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                ManagementObjectCollection moc = mc.GetInstances();
+                foreach (ManagementObject mo in moc)
                 {
-                    // The "自动获取" marker selects DHCP. EnableDHCP is skipped if DHCP is already on.
-                    if (ip.IP == "自动获取")
+                    // Only the first IP-enabled adapter is changed; the break below ends the loop.
+                    if ((bool)mo["IPEnabled"])
                     {
-                        if (!(bool)mo["DHCPEnabled"])
+                        // The "自动获取" marker selects DHCP. EnableDHCP is skipped if DHCP is already on.
+                        if (ip.IP == "自动获取")
                         {
-                            methodParamater = mo.GetMethodParameters("EnableDHCP");
-                            mo.InvokeMethod("EnableDHCP", methodParamater, null);
+                            if (!(bool)mo["DHCPEnabled"])
+                            {
+                                methodParamater = mo.GetMethodParameters("EnableDHCP");
+                                IPUtility.InvokeMethod(mo, "EnableDHCP", methodParamater);
+                            }
                         }
-                    }
-                    else
-                    {
-                        // The address must be set before the gateway.
-                        methodParamater = mo.GetMethodParameters("EnableStatic");
-                        methodParamater["IPAddress"] = new String[] { ip.IP };
-                        methodParamater["SubnetMask"] = new String[] { ip.Mask };
-                        mo.InvokeMethod("EnableStatic", methodParamater, null);
+                        else
+                        {
+                            // The address must be set before the gateway.
+                            methodParamater = mo.GetMethodParameters("EnableStatic");
+                            methodParamater["IPAddress"] = new String[] { ip.IP };
+                            methodParamater["SubnetMask"] = new String[] { ip.Mask };
+                            IPUtility.InvokeMethod(mo, "EnableStatic", methodParamater);
 
-                        methodParamater = mo.GetMethodParameters("SetGateways");
-                        methodParamater["DefaultIPGateway"] = new String[] { ip.Gateway };
-                        mo.InvokeMethod("SetGateways", methodParamater, null);
-                    }
-                    SendMessage("正在转换DNS...");
-                    methodParamater = mo.GetMethodParameters("SetDNSServerSearchOrder");
-                    if (ip.DNS1 == "自动获取")
-                    {
-                        // An empty search order clears the static DNS list.
-                        methodParamater["DNSServerSearchOrder"] = new String[] { };
-                    }
-                    else
-                    {
-                        // DNS2 is passed even when it is empty.
-                        methodParamater["DNSServerSearchOrder"] = new String[] { ip.DNS1, ip.DNS2 };
-                    }
+                            methodParamater = mo.GetMethodParameters("SetGateways");
+                            methodParamater["DefaultIPGateway"] = new String[] { ip.Gateway };
+                            IPUtility.InvokeMethod(mo, "SetGateways", methodParamater);
+                        }
+                        SendMessage("正在转换DNS...");
+                        methodParamater = mo.GetMethodParameters("SetDNSServerSearchOrder");
+                        if (ip.DNS1 == "自动获取")
+                        {
+                            // An empty search order clears the static DNS list.
+                            methodParamater["DNSServerSearchOrder"] = new String[] { };
+                        }
+                        else
+                        {
+                            // An empty DNS2 is left out, as Windows refuses it.
+                            methodParamater["DNSServerSearchOrder"] = String.IsNullOrEmpty(ip.DNS2) ? new String[] { ip.DNS1 } : new String[] { ip.DNS1, ip.DNS2 };
+                        }
 
-                    mo.InvokeMethod("SetDNSServerSearchOrder", methodParamater, null);
-                    break;
+                        IPUtility.InvokeMethod(mo, "SetDNSServerSearchOrder", methodParamater);
+                        break;
+                    }
+                }
+                // methodParamater is still null only when there is no IP-enabled adapter.
+                if (methodParamater == null)
+                {
+                    throw new Exception("没有找到网卡");
+                }
+                // Only the in-memory entity is marked Started. The State keys in the file are written
+                // by ChangeLocalArea.
+                ip.State = IPSwitchStates.Started;
+                SendMessage("正在保存设置...");
+                Save();
+
+                SendMessage("设置完毕!");
+
+                if (IPChanged != null)
+                {
+                    IPChanged(this, ip);
                 }
             }
-            // Only the in-memory entity is marked Started. The State keys in the file are written
-            // by ChangeLocalArea.
-            ip.State = IPSwitchStates.Started;
-            SendMessage("正在保存设置...");
-            Save();
-
-            SendMessage("设置完毕!");
-
-            if (IPChanged != null)
+            catch (Exception e)
             {
-                IPChanged(this, ip);
+                // A refused or failed WMI call: nothing is marked Started and IPChanged is not raised.
+                SendMessage("转换失败:" + e.Message);
             }
         }
         #endregion
@@ -593,6 +606,7 @@ namespace Dalledor.Software.IPSwitch
             // treats both empty and missing as off. Autostart passes "-m" to the program.
             registryKey.SetValue("IPSwitch", 
                 isRun ? (Application.ExecutablePath + " -m") : "");
+            registryKey.Close();
         }
 
         
@@ -606,6 +620,7 @@ namespace Dalledor.Software.IPSwitch
             registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(
                 @"Software\Microsoft\Windows\CurrentVersion\Run", true);
             object ipswitch = registryKey.GetValue("IPSwitch");
+            registryKey.Close();
             return (ipswitch != null && ipswitch.ToString() != string.Empty);
         }
         #endregion

@@ -45,9 +45,10 @@ namespace Dalledor.Software.IPSwitch
                 ret = GetAdaptersAddresses(0, 0, IntPtr.Zero, buff, ref len);//adapt fills the infos into "buff"
             }
             IP_Adapter_Addresses Addresses = new IP_Adapter_Addresses();
-            IntPtr pAdapter = buff;
             // Adapters form a linked list inside buff; each Next points to the following node, and
-            // the last is null.
+            // the last is null. A failed call (any code but 0) leaves buff unfilled, so no adapter
+            // is read.
+            IntPtr pAdapter = ret == 0 ? buff : IntPtr.Zero;
             while (pAdapter != IntPtr.Zero)//if no more Adapter, it is null
             {
                 //get the Adapter-Struct
@@ -72,6 +73,7 @@ namespace Dalledor.Software.IPSwitch
                 // AdapterName is the interface GUID that names the subkey; adapters without a
                 // subkey are not listed.
                 RegistryKey subKey = tcpKey.OpenSubKey(sAdapterName);
+                tcpKey.Close();
                 IPEntity item = new IPEntity();
                 if (subKey != null)
                 {
@@ -87,6 +89,7 @@ namespace Dalledor.Software.IPSwitch
                         // Advancing before continue keeps the loop from reading the same node
                         // again.
                         pAdapter = Addresses.Next;
+                        subKey.Close();
                         continue;
                     }
                     //字符串类型
@@ -154,10 +157,12 @@ namespace Dalledor.Software.IPSwitch
                         }
                     }
                     entityList.Add(item);
+                    subKey.Close();
                 }
                 //go to next Structure/Node
                 pAdapter = Addresses.Next;
             }
+            Marshal.FreeHGlobal(buff);
             if (!_hasAddress)
             {
                 textInfo += "No network adapters configured/present\r\n";

@@ -36,7 +36,7 @@ namespace Dalledor.Software.IPSwitch
         public string IP
         {
             get { return _ip; }
-            set { _ip = value; }
+            set { _ip = value; OnPropertyChanged("IP"); }
         }
         /// <summary>
         /// 名称
@@ -44,7 +44,7 @@ namespace Dalledor.Software.IPSwitch
         public string Title
         {
             get { return _title; }
-            set { _title = value; }
+            set { _title = value; OnPropertyChanged("Title"); }
         }
         /// <summary>
         /// 子网掩码
@@ -52,7 +52,7 @@ namespace Dalledor.Software.IPSwitch
         public string Mask
         {
             get { return _mask; }
-            set { _mask = value; }
+            set { _mask = value; OnPropertyChanged("Mask"); }
         }
         /// <summary>
         /// 网关
@@ -60,7 +60,7 @@ namespace Dalledor.Software.IPSwitch
         public string Gateway
         {
             get { return _gateway; }
-            set { _gateway = value; }
+            set { _gateway = value; OnPropertyChanged("Gateway"); }
         }
         /// <summary>
         /// DNS1
@@ -68,7 +68,7 @@ namespace Dalledor.Software.IPSwitch
         public string DNS1
         {
             get { return _dns1; }
-            set { _dns1 = value; }
+            set { _dns1 = value; OnPropertyChanged("DNS1"); }
         }
         /// <summary>
         /// DNS2
@@ -76,7 +76,7 @@ namespace Dalledor.Software.IPSwitch
         public string DNS2
         {
             get { return _dns2; }
-            set { _dns2 = value; }
+            set { _dns2 = value; OnPropertyChanged("DNS2"); }
         }
         /// <summary>
         /// 状态
@@ -84,7 +84,7 @@ namespace Dalledor.Software.IPSwitch
         public IPSwitchStates State
         {
             get { return _state; }
-            set { _state = value; }
+            set { _state = value; OnPropertyChanged("State"); }
         }
 
         /// <summary>

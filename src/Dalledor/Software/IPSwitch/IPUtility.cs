@@ -88,7 +88,7 @@ namespace Dalledor.Software.IPSwitch
         #endregion
         /// <summary>
         /// Set from the worker thread: Starting while the adapter is being changed, Stopped once
-        /// IPChangedHandler has returned.
+        /// IPChangedHandler has returned or the switch has failed.
         /// </summary>
         public IPSwitchStates Status { get; set; }
         /// <summary>
@@ -132,7 +132,7 @@ namespace Dalledor.Software.IPSwitch
                 ParameterizedThreadStart pts = new ParameterizedThreadStart(SetNetworkAdapter);
                 Thread thread = new Thread(pts);
                 // Returns at once; completion is signalled by the final message and
-                // IPChangedHandler, not by this call.
+                // IPChangedHandler, a failure by a message alone, not by this call.
                 thread.Start(item);
             }
             catch (Exception exp)
@@ -148,6 +148,7 @@ namespace Dalledor.Software.IPSwitch
         /// <param name="o"></param>
         void SetNetworkAdapter(object o)
         {
+            try
             {
                 // Runs on its own thread with the IPEntity passed to Start.
                 this.Status = IPSwitchStates.Starting;
@@ -174,7 +175,7 @@ namespace Dalledor.Software.IPSwitch
                                 if (!(bool)mo["DHCPEnabled"])
                                 {
                                     inPar = mo.GetMethodParameters("EnableDHCP");
-                                    mo.InvokeMethod("EnableDHCP", inPar, null);
+                                    InvokeMethod(mo, "EnableDHCP", inPar);
                                 }
                             }
                             else
@@ -184,11 +185,11 @@ namespace Dalledor.Software.IPSwitch
                                 inPar = mo.GetMethodParameters("EnableStatic");
                                 inPar["IPAddress"] = new string[] { item.IP };
                                 inPar["SubnetMask"] = new string[] { item.Mask };
-                                mo.InvokeMethod("EnableStatic", inPar, null);
+                                InvokeMethod(mo, "EnableStatic", inPar);
 
                                 inPar = mo.GetMethodParameters("SetGateways");
                                 inPar["DefaultIPGateway"] = new string[] { item.Gateway };
-                                mo.InvokeMethod("SetGateways", inPar, null);
+                                InvokeMethod(mo, "SetGateways", inPar);
                             }
                             SendMessage("正在转换DNS...");
                             // DNS is applied in both branches, so automatic addressing can still
@@ -202,16 +203,20 @@ namespace Dalledor.Software.IPSwitch
                             else
                             {
                                 // Order matters: DNS1 becomes the preferred server and DNS2 the
-                                // alternate.
-                                inPar["DNSServerSearchOrder"] = new string[] { item.DNS1, item.DNS2 };
+                                // alternate. An empty DNS2 is left out, as Windows refuses it.
+                                inPar["DNSServerSearchOrder"] = string.IsNullOrEmpty(item.DNS2) ? new string[] { item.DNS1 } : new string[] { item.DNS1, item.DNS2 };
                             }
-                            mo.InvokeMethod("SetDNSServerSearchOrder", inPar, null);
+                            InvokeMethod(mo, "SetDNSServerSearchOrder", inPar);
                             // Only the first enabled adapter with a matching MAC is changed.
                             break;
                         }
                     }
                 }
-                // Reached whether or not a matching adapter was found.
+                // inPar is still null only when no enabled adapter has the MAC.
+                if (inPar == null)
+                {
+                    throw new Exception("没有找到网卡" + item.MACAddress);
+                }
                 item.State = IPSwitchStates.Started;
                 SendMessage("设置完毕!");
                 if (_IpChangedHandler != null)
@@ -219,6 +224,26 @@ namespace Dalledor.Software.IPSwitch
                     _IpChangedHandler(this, item);
                 }
                 this.Status = IPSwitchStates.Stopped;
+            }
+            catch (Exception exp)
+            {
+                // Nothing is marked Started and IPChangedHandler is not raised. Status is Stopped
+                // before the message, which tells the form that the switch has ended.
+                this.Status = IPSwitchStates.Stopped;
+                SendMessage("转换失败:" + exp.Message);
+            }
+        }
+
+        /// <summary>
+        /// Runs a WMI method and throws when Windows refuses it: a ReturnValue of 0 is done, 1 done
+        /// but a restart is needed, and any other value a failure.
+        /// </summary>
+        internal static void InvokeMethod(ManagementObject mo, string methodName, ManagementBaseObject inPar)
+        {
+            uint ret = (uint)mo.InvokeMethod(methodName, inPar, null)["ReturnValue"];
+            if (ret > 1)
+            {
+                throw new Exception("错误" + ret);
             }
         }
 
@@ -326,12 +351,14 @@ namespace Dalledor.Software.IPSwitch
             // stores an empty value instead of deleting it.
             RegistryKey reg = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
             reg.SetValue("IPSwitch", isRun ? Application.ExecutablePath+" -m" : "");
+            reg.Close();
         }
 
         public bool GetWinRunningValue()
         {
             RegistryKey reg = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
             object o = reg.GetValue("IPSwitch");
+            reg.Close();
             // An empty value counts as not registered, matching what SettingWinRunning(false)
             // writes.
             return o != null && o.ToString() != string.Empty;

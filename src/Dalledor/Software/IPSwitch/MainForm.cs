@@ -130,6 +130,10 @@ namespace Dalledor.Software.IPSwitch {
 		}
 		private void IPUtility_MsgHandler(object sender,string message) {
 			tssl_Msg.Text=message;
+			// A message once the switch has stopped tells of a failure: the list is bound again, so
+			// that the controls btnChange_Click disabled can be used.
+			if(IPUtility.Instance.Status==IPSwitchStates.Stopped)
+				BeginInvoke(new reBindListbox(bindListBox));
 		}
 		#region//Button
 		private void btnDel_Click(object sender,EventArgs e) {
@@ -232,8 +236,8 @@ namespace Dalledor.Software.IPSwitch {
 				IPEntity curIP=_CurrentIPNetwork.IPList[j];
 				IPListViewItem item=null;
 				// Entries with a MAC are listed only under their own adapter. Entries without one
-				// are matched by NetworkName and given that adapter's MAC in memory. Nothing is
-				// saved here.
+				// are listed under the selected adapter when its NetworkName matches, and given its
+				// MAC in memory. Nothing is saved here.
 				if(!string.IsNullOrEmpty(curIP.MACAddress)) {
 					if(curIP.MACAddress==cur.MACAddress) {
 						item=new IPListViewItem(curIP);
@@ -241,7 +245,7 @@ namespace Dalledor.Software.IPSwitch {
 				}
 				else {
 					foreach(IPEntity v in networkAdapters) {
-						if(curIP.NetworkName==v.NetworkName) {
+						if(curIP.NetworkName==v.NetworkName&&v.MACAddress==cur.MACAddress) {
 							curIP.MACAddress=v.MACAddress;
 							curIP.NetworkAdapter=cur.NetworkAdapter;
 							item=new IPListViewItem(curIP);
