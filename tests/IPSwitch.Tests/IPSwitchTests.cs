@@ -132,18 +132,25 @@ namespace IPSwitch.Tests
         [Fact]
         public void StartWithMinusMShowsOnlyTheTrayIconAndTrayQuitEnds()
         {
-            Fresh(Profile("home", "192.168.1.20", Mac1));
-            bool visible = true, tray = false;
+            Fresh(Profile("home", "192.168.1.20", Mac1, 2) + Profile("office", "10.0.0.5", Mac1));
+            bool visible = true, tray = false, switched = false;
             MainForm shown = null;
             RunProgram(new[] { "-m" }, form =>
             {
                 shown = form;
                 visible = form.Visible;
                 tray = Field<NotifyIcon>(form, "notify").Visible;
+                // A switch from the tray before the window was ever shown.
+                var menu = Field<ContextMenu>(form, "contextNotify");
+                Raise(menu, "OnPopup", EventArgs.Empty);
+                menu.MenuItems[1].PerformClick();
+                switched = WaitFor(() => Field<Network>(form, "_CurrentIPNetwork").CurrentIPEntity.Title == "office" && Field<ListView>(form, "listIP").Enabled
+                    && Field<ToolStripStatusLabel>(form, "tssl_Msg").Text == "设置完毕!");
                 Raise(form, "mi_Exit_Click", null, EventArgs.Empty);
             });
             Assert.False(visible);
             Assert.True(tray);
+            Assert.True(switched);
             Assert.True(shown.IsDisposed);
         }
 

@@ -29,6 +29,8 @@ namespace Dalledor.Software.IPSwitch {
 
 			IPUtility.Instance.IPChangedHandler += new IPUtility.IPChangedEventHandler(IPUtility_IPChangedHandler);
 			IPUtility.Instance.MsgHandler+=new IPUtility.MessageEventHandler(IPUtility_MsgHandler);
+			// The handlers Invoke on this form, which with -m is never shown, so its handle is made here.
+			CreateHandle();
 
 			IPAdapterController.GetIPAddressInfo();
 
