@@ -139,8 +139,7 @@ namespace IPSwitch.Tests
                 var shown = Run(() => Field<Button>(form, "btn_impCurConfig").PerformClick());
                 Assert.Equal(new[] { "导入home成功" }, shown);
                 // The batch file runs without the tool waiting for it.
-                for (int i = 0; i < 100 && StubMachine.Netsh("interface dump") != saved; i++)
-                    System.Threading.Thread.Sleep(100);
+                WaitFor(() => StubMachine.Netsh("interface dump") == saved, 10000);
                 Assert.Equal(saved, StubMachine.Netsh("interface dump"));
 
                 File.Delete(Path.Combine(Application.StartupPath, "Command", "imp.bat"));

@@ -36,8 +36,7 @@ namespace IPSwitch.Tests
             // Later resets keep the keys, so that what watches them here keeps working; this
             // process sees netsh's change once its copy of the keys is reloaded.
             Netsh("-f \"" + _firstStart + "\"");
-            for (int i = 0; i < 250 && Values() != _firstValues; i++)
-                System.Threading.Thread.Sleep(20);
+            Dialogs.WaitFor(() => Values() == _firstValues, 5000);
         }
 
         static string Values()
