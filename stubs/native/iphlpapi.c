@@ -6,7 +6,6 @@
 
 #define ERROR_BUFFER_OVERFLOW 111
 #define ERROR_NO_DATA 232
-#define MAX_ADAPTERS 16
 
 typedef struct ip_adapter_addresses {
     uint32_t Length;

@@ -5,6 +5,8 @@
 #include <stdio.h>
 #include <string.h>
 
+#define MAX_ADAPTERS 16
+
 struct adapter {
     char guid[64];
     unsigned char mac[6];

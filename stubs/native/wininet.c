@@ -5,8 +5,8 @@
 
 int InternetGetConnectedState(int *description, int reserved)
 {
-    struct adapter list[16];
-    int connected = read_adapters(list, 16) > 0;
+    struct adapter list[MAX_ADAPTERS];
+    int connected = read_adapters(list, MAX_ADAPTERS) > 0;
     *description = connected ? INTERNET_CONNECTION_LAN : 0;
     return connected;
 }
