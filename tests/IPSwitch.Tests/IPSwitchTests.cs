@@ -323,6 +323,31 @@ namespace IPSwitch.Tests
         }
 
         [Fact]
+        public void ConfigWriterStartAppliesAProfileWithOneDnsAndTellsARefusedMask()
+        {
+            Fresh();
+            string last = null;
+            var changed = new List<IPEntity>();
+            var raised = new List<string>();
+            ConfigWriter.Instance.MsgHandler += (s, message) => last = message;
+            ConfigWriter.Instance.IPChangedHandler += (s, ip) => changed.Add(ip);
+            var office = new IPEntity { Title = "office", IP = "10.0.0.5", Mask = "255.255.255.0", Gateway = "10.0.0.1", DNS1 = "10.0.0.53", DNS2 = "" };
+            office.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            ConfigWriter.Instance.Start(office);
+            Assert.True(WaitFor(() => last == "设置完毕!" && changed.Count == 1));
+            Assert.Equal(new[] { "10.0.0.5" }, Live("IPAddress"));
+            Assert.Equal("10.0.0.53", Live("NameServer"));
+            Assert.Equal(new[] { "State" }, raised);
+
+            var typo = new IPEntity { Title = "typo", IP = "10.0.0.6", Mask = "255.0.255.0", Gateway = "10.0.0.1", DNS1 = "10.0.0.53" };
+            ConfigWriter.Instance.Start(typo);
+            Assert.True(WaitFor(() => last == "转换失败:错误66"));
+            Assert.Single(changed);
+            Assert.NotEqual(IPSwitchStates.Started, typo.State);
+            Assert.Equal(new[] { "10.0.0.5" }, Live("IPAddress"));
+        }
+
+        [Fact]
         public void TrayMenuListsTheAdaptersProfilesSwitchesAndDoubleClickOpens()
         {
             Fresh(Profile("home", "192.168.1.20", Mac1, 2) + Profile("office", "10.0.0.5", Mac1) + Profile("cafe", "10.0.0.7", Mac2));
