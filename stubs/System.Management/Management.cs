@@ -126,7 +126,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         readonly List<ManagementObject> _objects;
 
@@ -139,9 +139,16 @@ namespace System.Management
         {
             return _objects.GetEnumerator();
         }
+
+        /// <summary>
+        /// Windows releases the collection's COM objects here; the stand-in holds none.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         readonly string _path;
 
@@ -158,6 +165,13 @@ namespace System.Management
             foreach (Adapter a in Machine.Adapters())
                 list.Add(new ManagementObject(a));
             return new ManagementObjectCollection(list);
+        }
+
+        /// <summary>
+        /// Windows releases the class's COM object here; the stand-in holds none.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -477,6 +477,8 @@ namespace Dalledor.Software.IPSwitch
                         break;
                     }
                 }
+                moc.Dispose();
+                mc.Dispose();
                 // methodParamater is still null only when there is no IP-enabled adapter.
                 if (methodParamater == null)
                 {
@@ -587,6 +589,8 @@ namespace Dalledor.Software.IPSwitch
                 }
 
             }
+            moc.Dispose();
+            mc.Dispose();
 
             return ipEntity;
         }

@@ -212,6 +212,8 @@ namespace Dalledor.Software.IPSwitch
                         }
                     }
                 }
+                moc.Dispose();
+                wmi.Dispose();
                 // inPar is still null only when no enabled adapter has the MAC.
                 if (inPar == null)
                 {
@@ -338,6 +340,8 @@ namespace Dalledor.Software.IPSwitch
                     list.Add(item);
                 }
             }
+            moc.Dispose();
+            wmi.Dispose();
             return list;
         }
 
