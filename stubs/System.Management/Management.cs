@@ -11,9 +11,16 @@ namespace System.Management
     {
     }
 
-    public class ManagementBaseObject
+    public class ManagementBaseObject : IDisposable
     {
         readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
+
+        /// <summary>
+        /// Windows releases the object's COM object here; the stand-in holds none.
+        /// </summary>
+        public void Dispose()
+        {
+        }
 
         public object this[string propertyName]
         {

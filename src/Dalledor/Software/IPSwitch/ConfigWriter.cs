@@ -474,8 +474,10 @@ namespace Dalledor.Software.IPSwitch
                         }
 
                         IPUtility.InvokeMethod(mo, "SetDNSServerSearchOrder", methodParamater);
+                        mo.Dispose();
                         break;
                     }
+                    mo.Dispose();
                 }
                 moc.Dispose();
                 mc.Dispose();
@@ -588,6 +590,7 @@ namespace Dalledor.Software.IPSwitch
                     }
                 }
 
+                mo.Dispose();
             }
             moc.Dispose();
             mc.Dispose();

@@ -208,9 +208,11 @@ namespace Dalledor.Software.IPSwitch
                             }
                             InvokeMethod(mo, "SetDNSServerSearchOrder", inPar);
                             // Only the first enabled adapter with a matching MAC is changed.
+                            mo.Dispose();
                             break;
                         }
                     }
+                    mo.Dispose();
                 }
                 moc.Dispose();
                 wmi.Dispose();
@@ -339,6 +341,7 @@ namespace Dalledor.Software.IPSwitch
                     }
                     list.Add(item);
                 }
+                mo.Dispose();
             }
             moc.Dispose();
             wmi.Dispose();
