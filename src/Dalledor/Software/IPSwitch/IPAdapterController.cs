@@ -26,17 +26,15 @@ namespace Dalledor.Software.IPSwitch
         {
             List<IPEntity> entityList = new List<IPEntity>();
             string textInfo = string.Empty;
-            IntPtr buff;
-            buff = default(IntPtr);
             bool _hasAddress = false;
             uint len = 100;
             //The current Adapter
-            buff = Marshal.AllocHGlobal(100);//100 is the initial size
+            IntPtr buff = Marshal.AllocHGlobal((int)len);
             // Family 0 is AF_UNSPEC, covering IPv4 and IPv6; flags 0 asks for the default fields.
             uint ret = GetAdaptersAddresses(0, 0, IntPtr.Zero, buff, ref len);
             // 111 is ERROR_BUFFER_OVERFLOW; len now holds the size needed, so the buffer is
             // reallocated to that size and the call is repeated once.
-            if (ret == (uint)111)
+            if (ret == 111)
             {
                 //free the memory again and get a pointer with enough memory space
                 Marshal.FreeHGlobal(buff);
@@ -92,14 +90,12 @@ namespace Dalledor.Software.IPSwitch
                         subKey.Close();
                         continue;
                     }
-                    //字符串类型
-                    object DhcpIPAddress = (string)subKey.GetValue("DhcpIPAddress");
                     // EnableDHCP is a DWORD; 1 means automatic, and any other value is treated as
                     // static.
-                    if (nenableDHCP == (int)1)//Remark: this is a DWORD
+                    if (nenableDHCP == 1)//Remark: this is a DWORD
                     {
                         _hasAddress = true;
-                        item.NetworkAdapter = sFriendlyName.ToString();
+                        item.NetworkAdapter = sFriendlyName;
                         item.MACAddress = sPhysicalAddress;
                         item.IP = "自动获取";
                         item.DNS1 = "自动获取";
@@ -108,14 +104,14 @@ namespace Dalledor.Software.IPSwitch
                     {
                         //字符串数组类型 ,多个IP
                         string[] arIPAddress = (string[])subKey.GetValue("IPAddress", subKey);
-                        textInfo = textInfo + "Network adapter: " + sFriendlyName.ToString() + "\r\n";
+                        textInfo = textInfo + "Network adapter: " + sFriendlyName + "\r\n";
                         for (int n = 0; n < arIPAddress.Length; n++)
                         {
                             textInfo = textInfo + "IP Address: " + arIPAddress[n] + "\r\n";
                             _hasAddress = true;
                         }
                         textInfo = textInfo + "MAC Address: " + sPhysicalAddress + "\r\n\r\n";
-                        item.NetworkAdapter = sFriendlyName.ToString();
+                        item.NetworkAdapter = sFriendlyName;
                         // Only the first address is kept; the rest appear only in the console
                         // text.
                         if (arIPAddress.Length > 0)
