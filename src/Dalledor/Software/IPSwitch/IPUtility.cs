@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Text.RegularExpressions;
 using System.Net;
-using System.Net.NetworkInformation;
 using Nini.Config;
 using System.Deployment.Application;
 
@@ -39,7 +38,6 @@ namespace Dalledor.Software.IPSwitch
         /// </summary>
         public void ViewStats(bool isFirst)
         {
-            Ping myPing = new Ping();
             string src = "skycn";
             m_statWB.Navigate(string.Format("http://stats.example/?key=ipswitch{0}&s={2}&c={1}", IPSWITCH_VERSION, isFirst, src));
         }
