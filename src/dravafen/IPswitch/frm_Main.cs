@@ -158,8 +158,8 @@ namespace dravafen.IPswitch
                 {
                     // ShellExecute returns an HINSTANCE, not a process handle; values of 32 or
                     // below are error codes.
-                    IntPtr hWndB = ShellExecute(IntPtr.Zero, "open", File_Command_Exp, "\"" + Path_Config + @"\" + fileName + "\"", "", ShowCommands.SW_HIDE);
-                    int appFlag = hWndB.ToInt32();
+                    IntPtr hInstance = ShellExecute(IntPtr.Zero, "open", File_Command_Exp, "\"" + Path_Config + @"\" + fileName + "\"", "", ShowCommands.SW_HIDE);
+                    int appFlag = hInstance.ToInt32();
                     message += appFlag;
                     if (appFlag > 32)
                     {
@@ -197,8 +197,8 @@ namespace dravafen.IPswitch
                     string fileName = lbx_ExistIPConfig.SelectedItem.ToString();
                     // The file name comes from the list, which holds every file in Config, so any
                     // file placed there can be fed to netsh -f.
-                    IntPtr hWndB = ShellExecute(IntPtr.Zero, "open", File_Command_Imp, "\"" + Path_Config + @"\" + fileName + "\"", "", ShowCommands.SW_HIDE);
-                    int appFlag = hWndB.ToInt32();
+                    IntPtr hInstance = ShellExecute(IntPtr.Zero, "open", File_Command_Imp, "\"" + Path_Config + @"\" + fileName + "\"", "", ShowCommands.SW_HIDE);
+                    int appFlag = hInstance.ToInt32();
                     message += appFlag;
                     // The message reports success once the batch file is launched (a value above 32);
                     // the outcome of netsh itself is never checked.
